@@ -1,0 +1,18 @@
+using WPFTtest;
+using Xunit;
+
+namespace WPFTtest.Tests
+{
+    public class SoundDeviceTests
+    {
+        [Fact]
+        public void VolumeSetIsReadBack()
+        {
+            SoundDevice Speaker = new SoundDevice(DeviceTypes.Wave);
+
+            Speaker.Volumne = 0x1234;
+
+            Assert.Equal(0x1234, Speaker.Volumne);
+        }
+    }
+}
