@@ -41,6 +41,8 @@ namespace WPFTtest
 
         private void OKButton_Click(object sender, RoutedEventArgs e)
         {
+            DialogResult = true;
+            this.Close();
         }
 
     }

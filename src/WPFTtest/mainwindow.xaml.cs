@@ -254,10 +254,18 @@ namespace WPFTtest
 
                 Conf1.Owner = this;
                 Conf1.ShowDialog();
-                F.FStruct.AlarmSound = Conf1.GetFileName();
-                F.FStruct.Setup = "1";
+                AlarmSound = F.FStruct.AlarmSound = Conf1.GetFileName();
+                Setup = F.FStruct.Setup = "1";
                 isDirty = true;
             }
+        }
+
+        /// <summary>
+        /// First-time setup sets the dialog's Owner, which WPF allows only once this window is shown.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            SetupFSystem();
         }
 
         //********************************************
