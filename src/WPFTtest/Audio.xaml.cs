@@ -48,9 +48,6 @@ namespace WPFTtest
             else
             {
                 thisDialog.Dispose();
-                // Cancelling replaces any earlier choice with the marker "CANCEL", which
-                // ReturnFileName then returns.
-                LocalFilename = "CANCEL";
             }
 
         }

@@ -27,9 +27,8 @@ namespace WPFTtest
         /// </summary>
         String ProgramData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\MDRSoftware\TravelClock";
         /// <summary>
-        /// Stays null until a data file has been read. It is rebuilt only from F.FStruct.AlarmSound
-        /// at startup, so changing AlarmSound later does not change what the alarm plays until the
-        /// next start.
+        /// The sound the alarm plays, built from AlarmSound when the data file is read and again
+        /// wherever a new sound is chosen (first-time setup, the Alarm Sound dialog).
         /// </summary>
         Uri AlarmFile;
         /// <summary>
@@ -256,6 +255,7 @@ namespace WPFTtest
                 Conf1.ShowDialog();
                 AlarmSound = F.FStruct.AlarmSound = Conf1.GetFileName();
                 Setup = F.FStruct.Setup = "1";
+                AlarmFile = new Uri(AlarmSound);
                 isDirty = true;
             }
         }
@@ -1370,7 +1370,7 @@ namespace WPFTtest
 
         /// <summary>
         /// Only an OK result changes the sound. The new path goes to the field, the registry class
-        /// and the file structure, but AlarmFile is not rebuilt from it.
+        /// and the file structure, and AlarmFile is rebuilt from it for the next ring.
         /// </summary>
         private void GetRadioAlarmSoundChange()
         {
@@ -1384,6 +1384,7 @@ namespace WPFTtest
                 MClass.AlarmSound = AlarmSound;
 
                 F.FStruct.AlarmSound = AlarmSound;
+                AlarmFile = new Uri(AlarmSound);
 
                 isDirty = true;
             }
