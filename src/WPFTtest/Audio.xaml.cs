@@ -12,9 +12,9 @@ namespace WPFTtest
     public partial class Audio : Window 
     {
         /// <summary>
-        /// Preview plays through this instance's AlarmPlayer, not through any window already open.
+        /// Preview plays through the AlarmPlayer of the main window that is open.
         /// </summary>
-        MainWindow mm = new MainWindow();
+        MainWindow mm = (MainWindow)Application.Current.MainWindow;
         private string LocalDString;
         private string LocalFilename;
 
