@@ -43,13 +43,18 @@ namespace WPFTtest
 
         public void Mute()
         {
-            // Zeroed first so a failed read saves nothing and UnMute then does nothing.
-            _leftVol = 0;
-            _rightVol = 0;
-            int result = this.GetVolume(ref _leftVol, ref _rightVol);
-            // Silenced only when the current levels were saved, so UnMute can restore them.
+            // Read into locals so a failed read saves nothing, and a second Mute, which reads the
+            // zero levels the first one set, keeps the levels saved then for UnMute.
+            UInt16 left = 0, right = 0;
+            int result = this.GetVolume(ref left, ref right);
+            // Silenced only when the current levels were read, so UnMute can restore them.
             if (result == 0)
             {
+                if (left > 0 || right > 0)
+                {
+                    _leftVol = left;
+                    _rightVol = right;
+                }
                 result = this.SetVolume(0, 0);
             }
         }
@@ -57,10 +62,13 @@ namespace WPFTtest
         // unmutes the audio device...
         public void UnMute()
         {
-            // When both saved levels are zero the volume is left as it is.
+            // When both saved levels are zero the volume is left as it is. Once restored they are
+            // cleared, so a later Mute of a silent device does not bring them back.
             if (_leftVol > 0 || _rightVol > 0)
             {
                 int ret = this.SetVolume(_leftVol, _rightVol);
+                _leftVol = 0;
+                _rightVol = 0;
             }
         }
         

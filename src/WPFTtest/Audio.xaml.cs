@@ -55,10 +55,12 @@ namespace WPFTtest
         void OkButtonClicked(object sender, RoutedEventArgs e)
         {
             DialogResult = true;
-            // Any exception from Stop is ignored so the dialog still closes.
+            // Any exception from Stop is ignored so the dialog still closes. A stopped preview
+            // raises no MediaEnded, so AlarmPlaying is cleared here for the alarm to play.
             try
             {
                 mm.AlarmPlayer.Stop();
+                mm.AlarmPlaying = false;
             }
             catch
             {

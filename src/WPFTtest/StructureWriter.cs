@@ -72,14 +72,16 @@ namespace WPFTtest
             try
             {
                 formatter.Serialize(fs, FStruct);
-                fs.Close();
             }
             catch (SerializationException e)
             {
                 Console.WriteLine("Failed to serialize. Reason: " + e.Message);
-                fs.Close();
-                // Closed before rethrowing so the file is not held open.
                 throw;
+            }
+            finally
+            {
+                // Closed on every exception too, so the file is not held open.
+                fs.Close();
             }
         }
 

@@ -314,8 +314,8 @@ namespace WPFTtest
 
         /// <summary>
         /// Redraws the clock in 12-hour form and starts the alarm when the hour, minute and AM/PM
-        /// text all match the setting. It runs only while Time is the display mode, because the
-        /// Alarm and Sleep modes stop ClockTimer.
+        /// text all match the setting. It runs in every display mode, but draws the faces only in
+        /// Time mode, so the Alarm and Sleep modes keep their own text on them.
         /// </summary>
         private void AdvanceClock()
         {
@@ -325,6 +325,7 @@ namespace WPFTtest
             string getmin, AlarmMin;
             string gethours, AlarmHour;
             string getseconds;
+            string ampm;
 
             string alarmtime = "";
 
@@ -339,25 +340,25 @@ namespace WPFTtest
             seconds = (int)CurrentTime.Second;
 
             // Converts 24-hour time to 12-hour time. For example 0 becomes 12 AM, 12 becomes 12 PM
-            // and 13 becomes 1 PM. AMPMBox.Text is then read back below for the alarm comparison.
+            // and 13 becomes 1 PM. ampm is then read below for the alarm comparison.
             switch (hours)
             {
                 case 0:
                     hours = 12;
-                    AMPMBox.Text = "AM";
+                    ampm = "AM";
                     break;
                 case 12:
                     hours = 12;
-                    AMPMBox.Text = "PM";
+                    ampm = "PM";
                     break;
                 default:
                     if (hours > 12)
                     {
                         hours = hours - 12;
-                        AMPMBox.Text = "PM";
+                        ampm = "PM";
                     }
                     else
-                        AMPMBox.Text = "AM";
+                        ampm = "AM";
                     break;
             }
 
@@ -376,9 +377,13 @@ namespace WPFTtest
             else
                 getseconds = (seconds).ToString();
 
-            SecondsFace.Text = getseconds;
-            MinutesFace.Text = getmin;
-            HourFace.Text = gethours;
+            if (DisplayTime == true)
+            {
+                SecondsFace.Text = getseconds;
+                MinutesFace.Text = getmin;
+                HourFace.Text = gethours;
+                AMPMBox.Text = ampm;
+            }
 
             if (AlarmEnabled == true)
             {
@@ -393,8 +398,8 @@ namespace WPFTtest
                 {
                     if (gethours.Equals(AlarmHour))
                     {
-                        if ((AMPMBox.Text.Equals("AM") && AlarmSetting.AM == true)||
-                            (AMPMBox.Text.Equals("PM") && AlarmSetting.AM == false))
+                        if ((ampm.Equals("AM") && AlarmSetting.AM == true)||
+                            (ampm.Equals("PM") && AlarmSetting.AM == false))
                         {
                             // AlarmRinging is cleared only by switching the alarm off, so the
                             // sound starts once and is not restarted on every tick of the matching
@@ -1117,7 +1122,7 @@ namespace WPFTtest
             DisplayTime = true;
             DisplayAlarm = false;
             DisplaySleep = false;
-            // Going back to Time mode restarts the clock that the Alarm and Sleep modes stop.
+            // The clock runs in every mode, so the time is back on the faces at its next tick.
             ClockTimer.Start();
         }
 
@@ -1153,9 +1158,8 @@ namespace WPFTtest
             DisplayAlarm = true;
             DisplaySleep = false;
 
-            // Stops the clock so the alarm time stays on the face. This also means the alarm is
-            // not checked while this mode is shown.
-            ClockTimer.Stop();
+            // The clock keeps running, so the alarm is still checked, but leaves the faces to the
+            // alarm time while this mode is shown.
 
             HourFace.Text = AlarmSetting.Hour;
             MinutesFace.Text = AlarmSetting.Tens + AlarmSetting.Minutes;
@@ -1172,7 +1176,6 @@ namespace WPFTtest
             DisplayAlarm = false;
             DisplaySleep = true;
             SleepButton.IsChecked = true;
-            ClockTimer.Stop();
 
             // The set dialog is offered only while the countdown is not running. While it runs,
             // this just shows the remaining time.
@@ -1236,13 +1239,15 @@ namespace WPFTtest
         private void AlarmToggleClicked(object sender, RoutedEventArgs e)
         {
             // Switching off clears AlarmRinging, so that the next match can ring again, and stops
-            // both the repeat timer and the sound.
+            // both the repeat timer and the sound. A stopped sound raises no MediaEnded, so
+            // AlarmPlaying is cleared here for LoopTimer to play it next time.
             if (AlarmEnabled == true)
             {
                 AlarmEnabled = false;
                 AlarmRinging = false;
                 AlarmPlayTimer.Stop();
                 AlarmPlayer.Stop();
+                AlarmPlaying = false;
                 AlarmToggle.Content = "Alarm OFF";
                 AlarmToggle.Background = myDefaultColor;
             }
@@ -1342,8 +1347,9 @@ namespace WPFTtest
             FirstTime Conf1 = new FirstTime(F.FStruct.AlarmSound, true);
             Conf1.Owner = this;
             Conf1.ShowDialog();
-            F.FStruct.AlarmSound = Conf1.GetFileName();
-            F.FStruct.Setup = "1";
+            AlarmSound = F.FStruct.AlarmSound = Conf1.GetFileName();
+            Setup = F.FStruct.Setup = "1";
+            AlarmFile = new Uri(AlarmSound);
             isDirty = true;
         }
 
