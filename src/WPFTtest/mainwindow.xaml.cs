@@ -28,7 +28,7 @@ namespace WPFTtest
         String ProgramData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\MDRSoftware\TravelClock";
         /// <summary>
         /// The sound the alarm plays, built from AlarmSound when the data file is read and again
-        /// wherever a new sound is chosen (first-time setup, the Alarm Sound dialog).
+        /// wherever a new sound is chosen (the FirstTime and Audio dialogs).
         /// </summary>
         Uri AlarmFile;
         /// <summary>
