@@ -10,9 +10,9 @@ namespace WPFTtest.Tests
         {
             SoundDevice Speaker = new SoundDevice(DeviceTypes.Wave);
 
-            Speaker.Volumne = 0x1234;
+            Speaker.Volume = 0x1234;
 
-            Assert.Equal(0x1234, Speaker.Volumne);
+            Assert.Equal(0x1234, Speaker.Volume);
         }
     }
 }

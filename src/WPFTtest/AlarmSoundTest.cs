@@ -21,7 +21,7 @@ namespace WPFTtest
         }
 
         // gets or sets the volume on this device...
-        public UInt16 Volumne
+        public UInt16 Volume
         {
             // Returns the left channel only; left 0x8000 with right 0xFFFF gives 0x8000. A failed
             // read returns 0.

@@ -94,7 +94,7 @@ namespace WPFTtest
             VolumeBar.Minimum = (double)0;
             // The system volume at startup is kept so it can be put back when the alarm fires and
             // when the program closes.
-            InitialVolume = Speaker.Volumne;
+            InitialVolume = Speaker.Volume;
             VolumeBar.Value = InitialVolume;
 
             //***********************************************
@@ -412,8 +412,8 @@ namespace WPFTtest
                                     // Restores the startup system volume and sets the player to
                                     // full, so a low slider setting left from the radio does not
                                     // mute the alarm.
-                                    Speaker.Volumne = InitialVolume;
-                                    VolumeBar.Value = Speaker.Volumne;
+                                    Speaker.Volume = InitialVolume;
+                                    VolumeBar.Value = Speaker.Volume;
                                     AlarmPlayer.Volume = 1;
 
                                     // Stops the radio so the alarm is not mixed with the stream.
@@ -682,12 +682,12 @@ namespace WPFTtest
 
         private void GetInitialVolume()
         {
-            InitialVolume = Speaker.Volumne;
+            InitialVolume = Speaker.Volume;
         }
 
         private void GetVolume()
         {
-            VolumeBar.Value = Speaker.Volumne;
+            VolumeBar.Value = Speaker.Volume;
         }
 
         private void VolumeBar_ValueChanged(object sender, EventArgs e)
@@ -695,13 +695,13 @@ namespace WPFTtest
 
             // The cast truncates the slider's double value, which already lies between 0 and 65535
             // because of the range set in the constructor.
-            Speaker.Volumne = (ushort)VolumeBar.Value;
+            Speaker.Volume = (ushort)VolumeBar.Value;
         }
 
         private void ValueChanged(object sender, RoutedPropertyChangedEventArgs<System.Double> e)
         {
 
-            Speaker.Volumne = (ushort)VolumeBar.Value;
+            Speaker.Volume = (ushort)VolumeBar.Value;
         }
 
         private void Navigating(object sender, NavigatingCancelEventArgs e)
@@ -1422,7 +1422,7 @@ namespace WPFTtest
         {
             // Restores the system volume captured at startup and saves only if something changed.
             // Closing also raises Window_Closed, which repeats these steps.
-            Speaker.Volumne = InitialVolume;
+            Speaker.Volume = InitialVolume;
 
             if (isDirty == true)
             {
@@ -1435,7 +1435,7 @@ namespace WPFTtest
 
         private void Window_Closed(object sender, EventArgs e)
         {
-            Speaker.Volumne = InitialVolume;
+            Speaker.Volume = InitialVolume;
 
             if (isDirty == true)
             {
