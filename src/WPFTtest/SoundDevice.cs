@@ -48,7 +48,7 @@ namespace WPFTtest
             UInt16 left = 0, right = 0;
             int result = this.GetVolume(ref left, ref right);
             // Silenced only when the current levels were read, so UnMute can restore them.
-            if (result == 0)
+            if (result == NativeMethods.MMSYSERR_NOERROR)
             {
                 if (left > 0 || right > 0)
                 {

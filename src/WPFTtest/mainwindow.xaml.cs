@@ -90,8 +90,8 @@ namespace WPFTtest
             // Get the volume setting
             //***********************************************
             GetInitialVolume();
-            VolumeBar.Maximum = (double)65535;
-            VolumeBar.Minimum = (double)0;
+            VolumeBar.Maximum = NativeMethods.MAX_VOLUME;
+            VolumeBar.Minimum = NativeMethods.MIN_VOLUME;
             // The system volume at startup is kept so it can be put back when the alarm fires and
             // when the program closes.
             InitialVolume = Speaker.Volume;
@@ -193,7 +193,7 @@ namespace WPFTtest
             AlarmRinging = false;
             AlarmPlaying = false;
             SleepEnabled = false;
-            ts = new TimeSpan(0, 0, 0);
+            ts = TimeSpan.Zero;
 
             //***********************************************
             // Configure the timer
@@ -335,9 +335,9 @@ namespace WPFTtest
             // Get the time base information
             //******************************************
             CurrentTime = DateTime.Now;
-            hours = (int)CurrentTime.Hour;
-            minutes = (int)CurrentTime.Minute;
-            seconds = (int)CurrentTime.Second;
+            hours = CurrentTime.Hour;
+            minutes = CurrentTime.Minute;
+            seconds = CurrentTime.Second;
 
             // Converts 24-hour time to 12-hour time. For example 0 becomes 12 AM, 12 becomes 12 PM
             // and 13 becomes 1 PM. ampm is then read below for the alarm comparison.
@@ -1380,7 +1380,7 @@ namespace WPFTtest
         /// </summary>
         private void GetRadioAlarmSoundChange()
         {
-            Audio AudioDialog = new Audio(DirectoryString,(string)AlarmSound);
+            Audio AudioDialog = new Audio(DirectoryString,AlarmSound);
             AudioDialog.ShowDialog();
             bool? LocalResult = AudioDialog.DialogResult;
 
