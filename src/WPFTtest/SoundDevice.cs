@@ -55,7 +55,7 @@ namespace WPFTtest
                     _leftVol = left;
                     _rightVol = right;
                 }
-                result = this.SetVolume(0, 0);
+                this.SetVolume(0, 0);
             }
         }
 
@@ -66,7 +66,7 @@ namespace WPFTtest
             // cleared, so a later Mute of a silent device does not bring them back.
             if (_leftVol > 0 || _rightVol > 0)
             {
-                int ret = this.SetVolume(_leftVol, _rightVol);
+                this.SetVolume(_leftVol, _rightVol);
                 _leftVol = 0;
                 _rightVol = 0;
             }

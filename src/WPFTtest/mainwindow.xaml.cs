@@ -327,9 +327,7 @@ namespace WPFTtest
             string getseconds;
             string ampm;
 
-            string alarmtime = "";
-
-            DateTime CurrentTime = new DateTime();
+            DateTime CurrentTime;
 
             //******************************************
             // Get the time base information
@@ -389,9 +387,7 @@ namespace WPFTtest
             {
                 // Builds the two-digit minute text. For example Tens "0" and Minutes "5" give
                 // "05", which matches getmin at 7:05.
-                alarmtime = AlarmSetting.Tens + AlarmSetting.Minutes;
-
-                AlarmMin = alarmtime;
+                AlarmMin = AlarmSetting.Tens + AlarmSetting.Minutes;
                 AlarmHour = AlarmSetting.Hour;
 
                 if (getmin.Equals(AlarmMin))
